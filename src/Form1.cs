@@ -998,6 +998,7 @@ namespace Advanced_Ship_Description_Writer
             int start = RichTextBox1.Find(TextBox2.Text, RichTextBoxFinds.None);
             if (start <= -1)
                 return;
+            RichTextBox1.Select(start, TextBox2.Text.Length);
             iCompare = start + TextBox2.Text.Length;
             FindNextToolStripMenuItem.Enabled = true;
         }
@@ -1011,7 +1012,10 @@ namespace Advanced_Ship_Description_Writer
             iPrevious = iCompare;
             iCompare = start + TextBox2.Text.Length;
             if (iPrevious < iCompare)
+            {
+                RichTextBox1.Select(start, TextBox2.Text.Length);
                 return;
+            }
             FindNextToolStripMenuItem.Enabled = false;
             RichTextBox1.DeselectAll();
             iPrevious = -1;
