@@ -961,7 +961,7 @@ namespace Advanced_Ship_Description_Writer
         private void PasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RichTextBox1.Focus();
-            RichTextBox1.Paste();
+            RichTextBox1.Paste(DataFormats.GetFormat(DataFormats.Text));
         }
 
         private void CutToolStripMenuItem_Click(object sender, EventArgs e)
