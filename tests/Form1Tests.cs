@@ -217,19 +217,15 @@ public class Form1Tests
     {
         Run(form =>
         {
-            Answer(dialog =>
+            Action<string, string> choose = (size, button) => Answer(dialog =>
             {
-                var sizes = Find<ListBox>(dialog, l => l.Items.Contains("14"));
-                sizes.SelectedItem = "14";
-                Click(dialog, "OK");
+                Find<ListBox>(dialog, l => l.Items.Contains(size)).SelectedItem = size;
+                Click(dialog, button);
             });
+            choose("14", "OK");
             form.Button3.PerformClick();
             Assert.Equal(14f, form.RichTextBox1.Font.Size);
-            Answer(dialog =>
-            {
-                Find<ListBox>(dialog, l => l.Items.Contains("20")).SelectedItem = "20";
-                Click(dialog, "Cancel");
-            });
+            choose("20", "Cancel");
             form.Button3.PerformClick();
             Assert.Equal(14f, form.RichTextBox1.Font.Size);
         });
