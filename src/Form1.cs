@@ -285,7 +285,7 @@ namespace Advanced_Ship_Description_Writer
             CheckBox1.TabStop = false;
             CheckBox1.Text = "Word Wrap";
             CheckBox1.UseVisualStyleBackColor = true;
-            OpenFileDialog1.DefaultExt = "Python Files |*.py";
+            OpenFileDialog1.DefaultExt = "py";
             OpenFileDialog1.FileName = "OpenFileDialog1";
             OpenFileDialog1.Filter = "Python Files |*.py";
             OpenFileDialog1.ReadOnlyChecked = true;
