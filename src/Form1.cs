@@ -934,6 +934,7 @@ namespace Advanced_Ship_Description_Writer
         private void RichTextBox1_TextChanged(object sender, EventArgs e)
         {
             sInput = RichTextBox1.Text;
+            sInput = sInput.Replace("\\", "\\\\");
             sInput = sInput.Replace("\r", "\\n");
             sInput = sInput.Replace("\n", "\\n");
             sInput = sInput.Replace("\"", "\\\"");
