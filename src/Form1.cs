@@ -1009,7 +1009,7 @@ namespace Advanced_Ship_Description_Writer
             if (TextBox2.Text.Length <= 0 || iCompare == -1)
                 return;
             RichTextBox1.Focus();
-            int start = RichTextBox1.Find(TextBox2.Text, iCompare, RichTextBox1.Text.Length, RichTextBoxFinds.None);
+            int start = RichTextBox1.Find(TextBox2.Text, Math.Min(iCompare, RichTextBox1.Text.Length), RichTextBox1.Text.Length, RichTextBoxFinds.None);
             iPrevious = iCompare;
             iCompare = start + TextBox2.Text.Length;
             if (iPrevious < iCompare)
