@@ -1043,10 +1043,12 @@ namespace Advanced_Ship_Description_Writer
 
         private void Button3_Click(object sender, EventArgs e)
         {
-            FontDialog fontDialog = new FontDialog();
-            if (fontDialog.ShowDialog() != DialogResult.OK)
-                return;
-            RichTextBox1.Font = fontDialog.Font;
+            using (FontDialog fontDialog = new FontDialog())
+            {
+                if (fontDialog.ShowDialog() != DialogResult.OK)
+                    return;
+                RichTextBox1.Font = fontDialog.Font;
+            }
         }
 
         private void CheckBox1_CheckStateChanged(object sender, EventArgs e)
