@@ -862,7 +862,7 @@ namespace Advanced_Ship_Description_Writer
             if (TextBox1.Text.Length <= 0)
                 return;
             OpenFileDialog1.InitialDirectory = Application.StartupPath;
-            bool x;
+            bool descriptionUntouched;
             string fileName, line;
             StreamReader sr;
             ArrayList alFile;
@@ -873,7 +873,7 @@ namespace Advanced_Ship_Description_Writer
                 return;
             fileName = OpenFileDialog1.FileName;
             alFile = new ArrayList();
-            x = false;
+            descriptionUntouched = false;
             sr = File.OpenText(fileName);
             while (sr.Peek() != -1)
             {
@@ -888,12 +888,12 @@ namespace Advanced_Ship_Description_Writer
                         entry = entry.Substring(0, index);
                         entry = !entry.Contains(" ") ? entry + TextBox1.Text.ToString() : entry + " " + TextBox1.Text.ToString();
                         alFile.Add(entry.ToString());
-                        x = false;
+                        descriptionUntouched = false;
                     }
                     catch (Exception)
                     {
                         alFile.Add(line.ToString());
-                        x = true;
+                        descriptionUntouched = true;
                     }
                 }
                 else
@@ -907,7 +907,7 @@ namespace Advanced_Ship_Description_Writer
                 sw.WriteLine(text);
             }
             sw.Close();
-            if (x)
+            if (descriptionUntouched)
             {
                 Interaction.MsgBox("Plugin was resaved, however the description was untouched due to unknown error...");
             }
