@@ -880,31 +880,30 @@ namespace Advanced_Ship_Description_Writer
                 line = sr.ReadLine();
                 if (line.Contains(".desc"))
                 {
-                    entry = line.ToString();
+                    entry = line;
                     index = entry.IndexOf("=");
                     index = index <= 0 ? -1 : index + 1;
                     try
                     {
                         entry = entry.Substring(0, index);
-                        entry = !entry.Contains(" ") ? entry + TextBox1.Text.ToString() : entry + " " + TextBox1.Text.ToString();
-                        alFile.Add(entry.ToString());
+                        entry = !entry.Contains(" ") ? entry + TextBox1.Text : entry + " " + TextBox1.Text;
+                        alFile.Add(entry);
                         descriptionUntouched = false;
                     }
                     catch (Exception)
                     {
-                        alFile.Add(line.ToString());
+                        alFile.Add(line);
                         descriptionUntouched = true;
                     }
                 }
                 else
-                    alFile.Add(line.ToString());
+                    alFile.Add(line);
             }
             sr.Close();
             sw = File.CreateText(fileName);
             foreach (object item in alFile)
             {
-                string text = Conversions.ToString(item);
-                sw.WriteLine(text);
+                sw.WriteLine(Conversions.ToString(item));
             }
             sw.Close();
             if (descriptionUntouched)
